@@ -4,5 +4,5 @@ using UnityEngine;
 public class bl_MiniMapItem : Behaviour
 {
 	/// <summary>Removes the icon from its object.</summary>
-	public void DestroyItem(bool inmediate) => Destroy(this);
+	public void DestroyItem(bool immediate) => Destroy(this);
 }
