@@ -152,13 +152,12 @@ public class MobileEnemyScript : MonoBehaviour {
 
 	void OnCollisionEnter(Collision other)
 	{
-		// On level 1, Veteran is always hidden on contact. The switch back to driving happens only
-		// after the mobile man is dead.
+		// On level 1, Veteran is picked up and the car restored to driving only after the mobile man
+		// is dead.
 		if (gameObject.name == "p1" && Preferences.Instance.Level==1 && other.gameObject.name == "Veteran") {
 
-			other.gameObject.SetActive (false);
-
 			if (GameManager.Instance.ismobileenemydead) {
+				other.gameObject.SetActive (false);
 				arrow1.SetActive (false);
 				carcontrol.SetActive (true);
 				fightcontrol.SetActive (false);
@@ -166,6 +165,8 @@ public class MobileEnemyScript : MonoBehaviour {
 					dilog.SetActive (true);
 				}
 				GameManager.Instance.minicamtarget = gameObject;
+				gameObject.GetComponent<RCCCarControllerV2> ().enabled = true;
+				gameObject.GetComponent<Rigidbody> ().isKinematic = false;
 				carcam.SetActive (true);
 				playercam.SetActive (false);
 			}

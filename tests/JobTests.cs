@@ -239,10 +239,11 @@ public class JobTests
 		Assert.Equal((false, false, true, false, true, false, true), (collider1.activeSelf, p1.carcontrol.activeSelf, p1.fightcontrol.activeSelf, p1.carcam.activeSelf, p1.playercam.activeSelf, p1.GetComponent<RCCCarControllerV2>().enabled, p1.GetComponent<Rigidbody>().isKinematic));
 		Assert.True(p1.nexttarget.activeSelf && p1.nexttarget.GetComponent<bl_MiniMapItem>().enabled);
 		p1.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = veteran });
-		Assert.Equal((false, false, true), (veteran.activeSelf, p1.carcontrol.activeSelf, p1.fightcontrol.activeSelf));
+		Assert.Equal((true, false, true), (veteran.activeSelf, p1.carcontrol.activeSelf, p1.fightcontrol.activeSelf));
 		man.gameObject.SendMessage("OnTriggerEnter", kick);
 		p1.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = veteran });
-		Assert.Equal((false, true, false, true, true, false, p1.gameObject), (p1.arrow1.activeSelf, p1.carcontrol.activeSelf, p1.fightcontrol.activeSelf, p1.dilog.activeSelf, p1.carcam.activeSelf, p1.playercam.activeSelf, gm.minicamtarget));
+		Assert.Equal((false, false, true, false, true, true, false, p1.gameObject), (veteran.activeSelf, p1.arrow1.activeSelf, p1.carcontrol.activeSelf, p1.fightcontrol.activeSelf, p1.dilog.activeSelf, p1.carcam.activeSelf, p1.playercam.activeSelf, gm.minicamtarget));
+		Assert.True(p1.GetComponent<RCCCarControllerV2>().enabled && !p1.GetComponent<Rigidbody>().isKinematic);
 	}
 
 	[Fact]
