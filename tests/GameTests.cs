@@ -10,14 +10,14 @@ public class Receiver : MonoBehaviour
 	void startblasttime(int value) => blasts++;
 }
 
-/// <summary>The jobs of shared/JOBS.md and the rules they rest on, through the scripts on the stand-in's frame loop.</summary>
-public class JobTests
+/// <summary>The game's flows and the rules they rest on, through the scripts on the stand-in's frame loop.</summary>
+public class GameTests
 {
 	GameManager gm;
 	Receiver logic;
 	Collider kick;
 
-	public JobTests()
+	public GameTests()
 	{
 		EngineLoop.Reset();
 		PlayerPrefs.DeleteAll();
