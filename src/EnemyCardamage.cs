@@ -20,12 +20,12 @@ public class EnemyCardamage : MonoBehaviour {
             print("ooo");
             isdead = true;
             GameObject.Find("[DOTween]").SetActive(false);
-            StartCoroutine(mywait2());
+            StartCoroutine(completeLevel());
 
 		}
 	}
 
-    IEnumerator mywait2()
+    IEnumerator completeLevel()
     {
         yield return new WaitForSeconds(2);
         GameObject.Find("GameLogic").SendMessage("OnLevelComplete", 0, SendMessageOptions.DontRequireReceiver);

@@ -54,7 +54,7 @@ public class EnemyScript : MonoBehaviour {
             if (!attack)
             {
                 attack = true;
-                StartCoroutine(wait());
+                StartCoroutine(playerDamage());
             }
         }
         // The isdead flag stops EnemydeadCount from rising more than once per enemy. Destruction
@@ -72,13 +72,13 @@ public class EnemyScript : MonoBehaviour {
     /// <summary>
     /// Takes 5 player health every 3 seconds until the enemy dies. Each round schedules the next.
     /// </summary>
-    IEnumerator wait()
+    IEnumerator playerDamage()
     {
         yield return new WaitForSeconds(3);
         if (!isdead)
         {
             GameManager.Instance.PlayerHealth -= 5;
-            StartCoroutine(wait());
+            StartCoroutine(playerDamage());
         }
        
     }
@@ -95,7 +95,7 @@ public class EnemyScript : MonoBehaviour {
                 {
                     transform.LookAt(player);
                     attack = true;
-                    StartCoroutine(wait());
+                    StartCoroutine(playerDamage());
                     ani.Play("attack");
                 }
             }
