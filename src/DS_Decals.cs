@@ -11,8 +11,6 @@ public class DS_Decals : Decals
 	/// </summary>
 	protected override DecalsMeshRenderer AddDecalsMeshRendererComponentToGameObject(GameObject a_GameObject)
 	{
-		DecalsMeshRenderer component = a_GameObject.AddComponent<DS_DecalsMeshRenderer>();
-		
-		return component;
+		return a_GameObject.AddComponent<DS_DecalsMeshRenderer>();
 	}
 }

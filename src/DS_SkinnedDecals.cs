@@ -11,8 +11,6 @@ public class DS_SkinnedDecals : SkinnedDecals
 	/// </summary>
 	protected override SkinnedDecalsMeshRenderer AddSkinnedDecalsMeshRendererComponentToGameObject(GameObject a_GameObject)
 	{
-		SkinnedDecalsMeshRenderer component = a_GameObject.AddComponent<DS_SkinnedDecalsMeshRenderer>();
-		
-		return component;
+		return a_GameObject.AddComponent<DS_SkinnedDecalsMeshRenderer>();
 	}
 }

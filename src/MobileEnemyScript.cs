@@ -87,7 +87,7 @@ public class MobileEnemyScript : MonoBehaviour {
 			other.transform.GetComponent<bl_MiniMapItem>().DestroyItem(true);
 			Humanplayer.SetActive (true);
 			Humanplayer.transform.position = gameObject.transform.position + new Vector3 (2, 0, 0);
-			GameManager.Instance.minicamtarget = Humanplayer.gameObject;
+			GameManager.Instance.minicamtarget = Humanplayer;
 
 			fightcontrol.SetActive (true);
 			carcontrol.SetActive (false);
@@ -119,7 +119,7 @@ public class MobileEnemyScript : MonoBehaviour {
 
 			other.gameObject.GetComponent<BoxCollider> ().enabled = false;
 			other.transform.FindChild("arrow").gameObject.SetActive (false);
-			other.transform.FindChild ("arrow").transform.GetComponent<bl_MiniMapItem> ().DestroyItem (true);
+			other.transform.FindChild ("arrow").GetComponent<bl_MiniMapItem> ().DestroyItem (true);
 			bomb = other.gameObject;
 			bombbtn.SetActive (true);
 			if (!isfirst) {
